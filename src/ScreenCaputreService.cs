@@ -1,6 +1,6 @@
 /*
  * Keeps one process-wide service that opens the capture overlay. The Instance property creates it
- * lazily with a double-checked lock. StartCaputre stores the first owner window it receives and,
+ * lazily with a double-checked lock. StartCaputre stores the owner window of each call and,
  * under the same lock, closes any overlay still open. It then shows a new MaskWindow built from a
  * fresh screen snapshot. MapWindow later reads OwnerWindow to set its own owner.
  */
@@ -64,11 +64,8 @@ namespace ScreenShot.Library
         /// </summary>
         public void StartCaputre(Window ownWindow)
         {
-            // Once OwnerWindow is set, it keeps that first window and later arguments are ignored.
-            if (OwnerWindow == null)
-            {
-                OwnerWindow = ownWindow;
-            }
+            // Each call takes its own owner, so a closed earlier owner is never reused.
+            OwnerWindow = ownWindow;
             lock (_instanceLocker)
             {
                 // Only one overlay is open at a time: the previous one is closed before the new

@@ -125,6 +125,11 @@ namespace ScreenShot.Library.UIElements
                         },
                         QualityLevel = 80
                     };
+                    // A name ending in .png, typed or given by the PNG filter, gets PNG data.
+                    if (string.Equals(System.IO.Path.GetExtension(savefiledialog.FileName), ".png", StringComparison.OrdinalIgnoreCase))
+                    {
+                        encer = new PngBitmapEncoder { Frames = { BitmapFrame.Create(bs) } };
+                    }
                     encer.Save(filestream);
                     filestream.Flush();
                 }
