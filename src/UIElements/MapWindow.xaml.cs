@@ -84,7 +84,7 @@ namespace ScreenShot.Library.UIElements
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MenuItem_Click(object sender, RoutedEventArgs e)
+        private void Close_MenuItem_Click(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
@@ -94,12 +94,11 @@ namespace ScreenShot.Library.UIElements
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void MenuItem_Click_1(object sender, RoutedEventArgs e)
+        private void Copy_MenuItem_Click(object sender, RoutedEventArgs e)
         {
             // The image is passed as a BitmapSource, the same conversion used by the Ctrl+C path
             // in Window_KeyDown.
             Clipboard.SetImage(this._dcm.BackgroundImage as BitmapSource);
-            return;
         }
 
         /// <summary>
