@@ -117,7 +117,7 @@ namespace ScreenShot.Library.UIElements
                 // FileMode.Create replaces any existing file with the chosen name.
                 using (var filestream = new System.IO.FileStream(savefiledialog.FileName, System.IO.FileMode.Create))
                 {
-                    BitmapEncoder encer = new JpegBitmapEncoder
+                    BitmapEncoder encoder = new JpegBitmapEncoder
                     {
                         Frames =
                         {
@@ -128,9 +128,9 @@ namespace ScreenShot.Library.UIElements
                     // A name ending in .png, typed or given by the PNG filter, gets PNG data.
                     if (string.Equals(System.IO.Path.GetExtension(savefiledialog.FileName), ".png", StringComparison.OrdinalIgnoreCase))
                     {
-                        encer = new PngBitmapEncoder { Frames = { BitmapFrame.Create(bs) } };
+                        encoder = new PngBitmapEncoder { Frames = { BitmapFrame.Create(bs) } };
                     }
-                    encer.Save(filestream);
+                    encoder.Save(filestream);
                     filestream.Flush();
                 }
                 // EndShot runs only after the file has been written and its stream closed.
