@@ -5,7 +5,6 @@
  * fresh screen snapshot. MapWindow later reads OwnerWindow to set its own owner.
  */
 using System.Windows;
-using ScreenShot.Library;
 
 namespace ScreenShot.Library
 {
@@ -55,7 +54,7 @@ namespace ScreenShot.Library
             get; private set;
         }
         /// <summary>
-        /// 执汗蒙版窗口
+        /// 蒙版窗口
         /// </summary>
         private MaskWindow maskWindow;
 
